@@ -98,6 +98,7 @@ public class Storepage : MonoBehaviour {
 
 
 	public void Purchasenow(int indexvalue){
+		AdManager.instance.BuyItem (indexvalue, true, null);
 		if (Menupage.Obj) {
 			Menupage.Obj.Playbuttonsound ();
 		}

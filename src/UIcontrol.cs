@@ -223,6 +223,7 @@ public class UIcontrol : MonoBehaviour {
 		IsTimerStopped = true;
 		CancelInvoke("CheckTimervalue");
 		AudioListener.pause = false;
+		IsLevelcomplete = true;
 		Time.timeScale = 1f;
 		Levelcompletobj.SetActive (true);
 		Levelfailobj.SetActive (false);
