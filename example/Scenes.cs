@@ -35,12 +35,17 @@ public static class Scenes {
 		}
 	}
 
-	// What the scene's scripts leave unset gets an object named after its field.
+	// What the scene's scripts leave unset gets an object named after its field, one object for the
+	// GameObject fields of a name.
 	static void Wire () {
+		Dictionary<string, GameObject> named = new Dictionary<string, GameObject> ();
 		foreach (MonoBehaviour script in Live.Values.ToList ()) {
 			foreach (FieldInfo f in script.GetType ().GetFields (BindingFlags.Public | BindingFlags.Instance).Where (f => f.GetValue (script) == null)) {
 				if (f.FieldType == typeof (GameObject)) {
-					f.SetValue (script, new GameObject (f.Name));
+					if (!named.ContainsKey (f.Name)) {
+						named [f.Name] = new GameObject (f.Name);
+					}
+					f.SetValue (script, named [f.Name]);
 				} else if (f.FieldType.IsSubclassOf (typeof (Component))) {
 					f.SetValue (script, new GameObject (f.Name).AddComponent (f.FieldType));
 				}
