@@ -190,7 +190,7 @@ namespace UnityEngine {
 	/// objects of the scene of a name.
 	/// </summary>
 	public static class Engine {
-		public const float FrameTime = 0.02f;
+		const float FrameTime = 0.02f;
 		public static Action<string> SetUpScene;
 		internal static bool SettingUp;
 		internal static string sceneToLoad;
