@@ -237,7 +237,7 @@ public class UIcontrol : MonoBehaviour {
 		LCstopstext.text = Noofstopsreached.ToString();
 		LCpassengerstext.text = (Noofstopsreached * 4).ToString();
 		// Shown as minutes and seconds without padding. For example, 125 seconds shows "2 : 5".
-		LCtimetakentext.text = (System.Math.Abs((Totaltimetaken / 60)) + " : " + System.Math.Abs((Totaltimetaken % 60))).ToString();
+		LCtimetakentext.text = System.Math.Abs (Totaltimetaken / 60) + " : " + System.Math.Abs (Totaltimetaken % 60);
 
 
 
@@ -295,7 +295,7 @@ public class UIcontrol : MonoBehaviour {
 
 		Lfstopstext.text = Noofstopsreached.ToString();
 		Lfpassengerstext.text = (Noofstopsreached * 4).ToString();
-		LfTimetakentext.text = (System.Math.Abs((Totaltimetaken / 60)) + " : " + System.Math.Abs((Totaltimetaken % 60))).ToString();
+		LfTimetakentext.text = System.Math.Abs (Totaltimetaken / 60) + " : " + System.Math.Abs (Totaltimetaken % 60);
 
 		// A non-zero time left is taken to mean the level failed from a crash, which picks the
 		// crash clip.
@@ -326,7 +326,7 @@ public class UIcontrol : MonoBehaviour {
 
 		LCstopstext.text = Noofstopsreached.ToString();
 		LCpassengerstext.text = (Noofstopsreached * 4).ToString();
-		LCtimetakentext.text = (System.Math.Abs((Totaltimetaken / 60)) + " : " + System.Math.Abs((Totaltimetaken % 60))).ToString();
+		LCtimetakentext.text = System.Math.Abs (Totaltimetaken / 60) + " : " + System.Math.Abs (Totaltimetaken % 60);
 	}
 
 	public void Levelfailretryclicked(){
